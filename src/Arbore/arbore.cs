@@ -3,6 +3,7 @@ using System.Collections;
 using System.Drawing;
 using System.IO;
 using System.Runtime.CompilerServices;
+using SBC_Algoritm;
 namespace Arbore
 {
 	/// <summary>
@@ -209,6 +210,45 @@ namespace Arbore
 			{
 				n.Salveaza(tw);
 			}
+		}
+		/// <summary>
+		/// Reads what Salveaza writes and puts it on the form in place of every node there,
+		/// traversal trees included.
+		/// </summary>
+		public void Incarca(StreamReader sr, Form1 forma)
+		{
+			// Stergem tot ce e pe panou, ca la "Sterge toate nodurile"
+			while (Noduri.Count > 0)
+			{
+				forma.panel2.Sterge(this[0]);
+			}
+			forma.ArboreAdaugati.Noduri.Clear();
+			int noduri = Convert.ToInt32(sr.ReadLine());
+			for (int i=0;i<noduri;i++)
+			{
+				Nod n = new Nod();
+				n.Incarca(sr);
+				Noduri.Add(n);
+			}
+			foreach (Nod n in this)
+			{
+				// Cheile citite de Nod.Incarca se inlocuiesc cu nodurile care le poarta
+				for (int i=0;i<n.Parinti.Count;i++)
+				{
+					n.Parinti[i] = NodulCuCheia((int)n.Parinti[i]);
+				}
+				for (int i=0;i<n.Fii.Count;i++)
+				{
+					n.Fii[i] = NodulCuCheia((int)n.Fii[i]);
+				}
+				forma.panel2.Controls.Add(n);
+			}
+			forma.label_Explicatii.Visible = true;
+			forma.button_Parcurge_Adancime.Visible = true;
+			forma.button_Sterge.Visible = true;
+			forma.button_Sterge_Parcurgerea.Visible = false;
+			forma.SeteazaScrolluri();
+			forma.panel2.Invalidate();
 		}
 		public IEnumerator GetEnumerator()
 		{
