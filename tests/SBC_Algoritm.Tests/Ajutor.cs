@@ -44,6 +44,19 @@ public static class Ajutor
 		Apasa((Panou)fiu.Parent, Langa(fiu), MouseButtons.Left);
 	}
 
+	// SAU cu un fiu TERMINAL si un fiu SI fara fii: trei arbori de expandare, unul rezolvat
+	public static Nod ArboreSau(Form1 f)
+	{
+		Nod radacina = AdaugaNod(f, 200, 100);
+		Nod t = AdaugaNod(f, 100, 250);
+		Nod si = AdaugaNod(f, 300, 250);
+		Alege(radacina, "Converteste", "Converteste in nod SAU");
+		Alege(t, "Converteste", "Converteste in nod TERMINAL");
+		Leaga(radacina, t);
+		Leaga(radacina, si);
+		return radacina;
+	}
+
 	// Un punct din cercul nodului, alaturi de fereastra 1x1 pe care Mono o pune in centru
 	public static Point Langa(Nod n)
 	{

@@ -162,23 +162,10 @@ public class FormaTeste : IDisposable
 		Assert.Equal(new Point(250, 150), a.Pozitie);
 	}
 
-	// SAU cu un fiu TERMINAL si un fiu SI fara fii: trei arbori de expandare, unul rezolvat
-	Nod ArboreSau()
-	{
-		Nod radacina = Ajutor.AdaugaNod(f, 200, 100);
-		Nod t = Ajutor.AdaugaNod(f, 100, 250);
-		Nod si = Ajutor.AdaugaNod(f, 300, 250);
-		Ajutor.Alege(radacina, "Converteste", "Converteste in nod SAU");
-		Ajutor.Alege(t, "Converteste", "Converteste in nod TERMINAL");
-		Ajutor.Leaga(radacina, t);
-		Ajutor.Leaga(radacina, si);
-		return radacina;
-	}
-
 	[Fact]
 	public void Parcurgerea_adauga_arborii_de_expandare_si_numara_solutiile()
 	{
-		ArboreSau();
+		Ajutor.ArboreSau(f);
 		ArrayList mesaje = Ajutor.Mesaje(() => f.button_Parcurge_Adancime.PerformClick());
 		Assert.Equal(new object[] { "Numarul de solutii este: 1" }, mesaje.ToArray());
 		Assert.Equal(5, f.ArboreAdaugati.Noduri.Count);
@@ -194,7 +181,7 @@ public class FormaTeste : IDisposable
 	[Fact]
 	public void Parcurgerea_pe_doi_arbori_sterge_arborele_de_al_doilea_dupa_un_mesaj()
 	{
-		Nod radacina = ArboreSau();
+		Nod radacina = Ajutor.ArboreSau(f);
 		Nod singur = Ajutor.AdaugaNod(f, 400, 100);
 		ArrayList mesaje = Ajutor.Mesaje(() => f.button_Parcurge_Adancime.PerformClick());
 		Assert.Equal(new object[] { "Cautarea in adancime functioneaza pe un singur arbore. Restul vor fi stersi", "Numarul de solutii este: 1" }, mesaje.ToArray());
@@ -205,7 +192,7 @@ public class FormaTeste : IDisposable
 	[Fact]
 	public void Stergerea_parcurgerii_lasa_doar_arborele_desenat()
 	{
-		ArboreSau();
+		Ajutor.ArboreSau(f);
 		ArrayList desenat = (ArrayList)f.Arbore.Noduri.Clone();
 		Ajutor.Mesaje(() => f.button_Parcurge_Adancime.PerformClick());
 		Nod adaugat = f.ArboreAdaugati[0];

@@ -38,13 +38,9 @@ public class IncarcaTeste : IDisposable
 	[Fact]
 	public void Un_arbore_salvat_se_incarca_cu_aceleasi_chei_pozitii_tipuri_si_legaturi()
 	{
-		Nod sau = Ajutor.AdaugaNod(sursa, 200, 100);
-		Nod si = Ajutor.AdaugaNod(sursa, 100, 250);
-		Nod t = Ajutor.AdaugaNod(sursa, 300, 250);
-		Ajutor.Alege(sau, "Converteste", "Converteste in nod SAU");
-		Ajutor.Alege(t, "Converteste", "Converteste in nod TERMINAL");
-		Ajutor.Leaga(sau, si);
-		Ajutor.Leaga(sau, t);
+		Nod sau = Ajutor.ArboreSau(sursa);
+		Nod t = sursa.Arbore[1];
+		Nod si = sursa.Arbore[2];
 		Ajutor.Leaga(si, t);
 		Salveaza();
 
@@ -59,8 +55,8 @@ public class IncarcaTeste : IDisposable
 		Assert.Equal(sau - si, sau2 - si2);
 		Assert.Equal(sau - t, sau2 - t2);
 		Assert.Equal(2, sau2.Fii.Count);
-		Assert.Same(si2, sau2.Fii[0]);
-		Assert.Same(t2, sau2.Fii[1]);
+		Assert.Same(t2, sau2.Fii[0]);
+		Assert.Same(si2, sau2.Fii[1]);
 		Assert.Same(t2, Assert.Single(si2.Fii));
 		Assert.Same(sau2, Assert.Single(si2.Parinti));
 		Assert.Equal(2, t2.Parinti.Count);
@@ -78,10 +74,7 @@ public class IncarcaTeste : IDisposable
 	{
 		Nod salvat = Ajutor.AdaugaNod(sursa, 100, 100);
 		Salveaza();
-		Nod radacina = Ajutor.AdaugaNod(f, 100, 100);
-		Nod fiu = Ajutor.AdaugaNod(f, 200, 200);
-		Ajutor.Alege(fiu, "Converteste", "Converteste in nod TERMINAL");
-		Ajutor.Leaga(radacina, fiu);
+		Nod radacina = Ajutor.ArboreSau(f);
 		Ajutor.Mesaje(() => f.button_Parcurge_Adancime.PerformClick());
 		Nod adaugat = f.ArboreAdaugati[0];
 
