@@ -59,7 +59,10 @@ namespace Arbore
 				Bitmap b = new Bitmap(1,1);
 				// A 1x1 bitmap only supplies a Graphics to measure text with; nothing is drawn on
 				// it.
-				_Raza = Convert.ToInt32(Graphics.FromImage(b).MeasureString(_Nume,font).Width/2f+2);
+				Graphics g = Graphics.FromImage(b);
+				_Raza = Convert.ToInt32(g.MeasureString(_Nume,font).Width/2f+2);
+				g.Dispose();
+				b.Dispose();
 				_Raza += _Raza % 2;
 				if (Parent != null)
 				{
@@ -84,8 +87,7 @@ namespace Arbore
 		public Nod()
 		{
 			TipNod = eTipNod.SI;
-			Random r = new Random();
-			Cheie = r.Next(Int32.MaxValue);
+			Cheie = random.Next(Int32.MaxValue);
 
 			//  --- Acum vom genera si colectia de meniul contextual
 			this.ContextMenu = new ContextMenu();
@@ -156,7 +158,7 @@ namespace Arbore
 		{
 			// Adauga in jurul locatiei curene o varianta aleatoare pentru a elimina grafurile suprapuse
 
-			Location = new Point(Location.X + random.Next(4) - 8, Location.Y + random.Next(4) - 8);
+			Location = new Point(Location.X + random.Next(17) - 8, Location.Y + random.Next(17) - 8);
 		}
 		/// <summary>
 		/// Recursive: each copy is placed at its first parent's position plus the offset its source
@@ -243,10 +245,8 @@ namespace Arbore
 			// Cazul 1 : Nodul este terminal
 			if (this.TipNod == eTipNod.TERMINAL)
 			{
-				if (Parinti.Count == 0)
+				if (Parinti.Count == 0 && Nume.IndexOf("!") == -1)
 				{
-					// Each call appends again, so repeated checks stack the marker; the radius
-					// grows with the name.
 					Nume += " !";
 				}
 				return true;			// Nodul terminal este solved 
@@ -273,7 +273,7 @@ namespace Arbore
 					{
 						if (b)							// Exista un fiu solved => nodul SAU e solved
 						{
-							if (Parinti.Count == 0)
+							if (Parinti.Count == 0 && Nume.IndexOf("!") == -1)
 							{
 								Nume += " !";
 							}
@@ -283,7 +283,7 @@ namespace Arbore
 				}
 				// Reached only when every child of an AND node was solved, or the OR node had none
 				// solved.
-				if (this.TipNod == eTipNod.SI && Parinti.Count == 0)
+				if (this.TipNod == eTipNod.SI && Parinti.Count == 0 && Nume.IndexOf("!") == -1)
 				{
 					Nume += " !";
 				}

@@ -88,7 +88,7 @@ namespace Controale
 						// node.
 						if (n != NodDeLegat && n.ClickInauntru(PointToClient(Control.MousePosition)))
 						{
-							p = new Pen(System.Drawing.Color.Red);
+							p = Pens.Red;
 							break;
 						}
 					}
@@ -100,6 +100,7 @@ namespace Controale
 				Font f = new Font("Arial",10);
 
 				e.Graphics.DrawString("Arbori: " + varfuri,f,System.Drawing.Brushes.Red,0,0);
+				f.Dispose();
 
 				e.Graphics.DrawRectangle(Pens.LightGray,r);
 			}

@@ -307,7 +307,7 @@ namespace SBC_Algoritm
 		{
 			Nod Nod1=new Nod();
 			Random rand=new Random();
-			Nod1.Pozitie=new Point(50+rand.Next(panel2.Width-100),50+rand.Next(panel2.Height-100));
+			Nod1.Pozitie=new Point(50+rand.Next(Math.Max(0,panel2.Width-100)),50+rand.Next(Math.Max(0,panel2.Height-100)));
 			Arbore+=Nod1;
 			panel2.Controls.Add(Nod1);
 			panel2.Invalidate();
@@ -542,7 +542,7 @@ namespace SBC_Algoritm
 		private void button_Salveaza_Click(object sender, System.EventArgs e)
 		{
 			SaveFileDialog SaveFileDialog1=new SaveFileDialog();
-			SaveFileDialog1.InitialDirectory=Application.ExecutablePath;
+			SaveFileDialog1.InitialDirectory=Application.StartupPath;
 			SaveFileDialog1.CheckPathExists=true;
 			SaveFileDialog1.DefaultExt=ExtensieFisiere;
 			SaveFileDialog1.Filter="Arbori (*"+ExtensieFisiere+")|*"+ExtensieFisiere;
@@ -550,15 +550,21 @@ namespace SBC_Algoritm
 			if(SaveFileDialog1.FileName!=null && SaveFileDialog1.FileName!="")
 			{
 				System.IO.StreamWriter stream=new System.IO.StreamWriter(SaveFileDialog1.FileName,false/*nu adauga*/);
-				Arbore.Salveaza(stream);
-				stream.Close();
+				try
+				{
+					Arbore.Salveaza(stream);
+				}
+				finally
+				{
+					stream.Close();
+				}
 			}
 		}
 
 		private void button_Incarca_Click(object sender, System.EventArgs e)
 		{
 			OpenFileDialog OpenFileDialog1=new OpenFileDialog();
-			OpenFileDialog1.InitialDirectory=Application.ExecutablePath;
+			OpenFileDialog1.InitialDirectory=Application.StartupPath;
 			OpenFileDialog1.CheckPathExists=true;
 			OpenFileDialog1.DefaultExt=ExtensieFisiere;
 			OpenFileDialog1.Filter="Arbori (*"+ExtensieFisiere+")|*"+ExtensieFisiere;
@@ -566,8 +572,14 @@ namespace SBC_Algoritm
 			if(OpenFileDialog1.FileName!=null && OpenFileDialog1.FileName!="")
 			{
 				System.IO.StreamReader stream=new System.IO.StreamReader(OpenFileDialog1.FileName);
-				Arbore.Incarca(stream,this);
-				stream.Close();
+				try
+				{
+					Arbore.Incarca(stream,this);
+				}
+				finally
+				{
+					stream.Close();
+				}
 			}
 		}
 
