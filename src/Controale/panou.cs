@@ -97,10 +97,9 @@ namespace Controale
 
 				Rectangle r = Arbore.Marime;
 
-				Font f = new Font("Arial",10);
+				Font f = Nod.font;
 
 				e.Graphics.DrawString("Arbori: " + varfuri,f,System.Drawing.Brushes.Red,0,0);
-				f.Dispose();
 
 				e.Graphics.DrawRectangle(Pens.LightGray,r);
 			}
