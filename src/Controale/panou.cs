@@ -97,9 +97,7 @@ namespace Controale
 
 				Rectangle r = Arbore.Marime;
 
-				Font f = Nod.font;
-
-				e.Graphics.DrawString("Arbori: " + varfuri,f,System.Drawing.Brushes.Red,0,0);
+				e.Graphics.DrawString("Arbori: " + varfuri,Nod.font,System.Drawing.Brushes.Red,0,0);
 
 				e.Graphics.DrawRectangle(Pens.LightGray,r);
 			}
