@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.IO;
-using System.Runtime.CompilerServices;
 using SBC_Algoritm;
 namespace Arbore
 {
