@@ -181,9 +181,9 @@ namespace Arbore
 			// Adauga nodurile fii primind un nod care sa l de recunoscut
 			if (Noduri.Contains(n))
 			{
-				foreach(Nod argh in n.CopiatDeLa.Fii)
+				foreach(Nod fiu in n.CopiatDeLa.Fii)
 				{
-					Nod nou = argh.Clone() as Nod;		// Clonam fiul pentru nu aduce legaturi din arborele primar
+					Nod nou = fiu.Clone() as Nod;		// Clonam fiul pentru nu aduce legaturi din arborele primar
 					n.Fii.Add(nou);
 					nou.Parinti.Add(n);
 					this.Noduri.Add(nou);
