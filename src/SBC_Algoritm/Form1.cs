@@ -549,14 +549,9 @@ namespace SBC_Algoritm
 			SaveFileDialog1.ShowDialog();
 			if(SaveFileDialog1.FileName!=null && SaveFileDialog1.FileName!="")
 			{
-				System.IO.StreamWriter stream=new System.IO.StreamWriter(SaveFileDialog1.FileName,false/*nu adauga*/);
-				try
+				using(System.IO.StreamWriter stream=new System.IO.StreamWriter(SaveFileDialog1.FileName,false/*nu adauga*/))
 				{
 					Arbore.Salveaza(stream);
-				}
-				finally
-				{
-					stream.Close();
 				}
 			}
 		}
@@ -571,14 +566,9 @@ namespace SBC_Algoritm
 			OpenFileDialog1.ShowDialog();
 			if(OpenFileDialog1.FileName!=null && OpenFileDialog1.FileName!="")
 			{
-				System.IO.StreamReader stream=new System.IO.StreamReader(OpenFileDialog1.FileName);
-				try
+				using(System.IO.StreamReader stream=new System.IO.StreamReader(OpenFileDialog1.FileName))
 				{
 					Arbore.Incarca(stream,this);
-				}
-				finally
-				{
-					stream.Close();
 				}
 			}
 		}
